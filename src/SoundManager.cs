@@ -1,0 +1,81 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class SoundManager : Singleton<SoundManager>
+{
+    public AudioClip[] clipList;
+    public AudioSource source;
+    private bool check;
+    // Use this for initialization
+    void Start()
+    {
+        // This object persists and then loads "Home", so it has to start in an earlier scene.
+        DontDestroyOnLoad(gameObject);
+        SceneManager.LoadScene("Home");
+    }
+
+    #region check sound
+    /// <summary>
+    /// Mirrors the "Sound" pref into check each frame. check starts false, so sounds requested
+    /// before the first Update are skipped.
+    /// </summary>
+    void Update()
+    {
+        if (check)
+        {
+            if (PlayerPrefs.GetInt("Sound", 1) == 0)
+            {
+                check = false;
+            }
+        }
+        else
+        {
+            if (PlayerPrefs.GetInt("Sound", 1) == 1)
+            {
+                check = true;
+            }
+        }
+
+    }
+    #endregion
+
+    void PlaySound(int index)
+    {
+
+        if (check)
+        {
+            // clipList needs at least five clips, for indices 0 to 4. HighScore and AddPoint share
+            // clip 3.
+            source.clip = clipList[index];
+            source.Play();
+        }
+    }
+
+    public void Click()
+    {
+        PlaySound(0);
+    }
+
+    public void True()
+    {
+        PlaySound(1);
+    }
+
+    public void Lose()
+    {
+        PlaySound(2);
+    }
+    public void HighScore()
+    {
+        PlaySound(3);
+    }
+
+    public void AddPoint()
+    {
+        PlaySound(3);
+    }
+    public void OnFlore()
+    {
+        PlaySound(4);
+    }
+}
