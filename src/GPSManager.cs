@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GPSManager : Singleton<GPSManager>
+{
+    public void ShowLeaderBoard()
+    {
+        Social.ShowLeaderboardUI();
+    }
+}
