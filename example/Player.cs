@@ -74,13 +74,14 @@ public static class Player
             OnClick("Back", ui.Back);
             var chose = new GameObject().AddComponent<ChoseController>();
             chose.listLevel = new LevelItem[45];
+            var locked = Named<Sprite>("lock")[0];
             for (int i = 0; i < chose.listLevel.Length; i++)
             {
                 var item = chose.listLevel[i] = new GameObject().AddComponent<LevelItem>();
                 OnClick((i + 1).ToString(), item.Click, item.gameObject);
                 item.txtLevel = Shown(item.gameObject.AddComponent<Text>());
                 item.imgLock = Shown(item.gameObject.AddComponent<Image>());
-                item.imgLock.sprite = Named<Sprite>("lock")[0];
+                item.imgLock.sprite = locked;
             }
         }
         else if (scene == "Play")

@@ -16,7 +16,7 @@ namespace UnityEngine
         public static Action<string> BuildScene;
         public static string scene;
         internal static string next;
-        internal static float time;
+        static float time;
         internal static List<Component> components = new();
         static List<(GameObject owner, IEnumerator routine, float wake)> routines = new();
 
@@ -46,12 +46,12 @@ namespace UnityEngine
         public static void Frame()
         {
             var behaviours = components.OfType<MonoBehaviour>().ToList();
-            foreach (var b in behaviours.Where(b => !b.started && b.gameObject.activeSelf && !b.destroyed))
+            foreach (var b in behaviours.Where(b => !b.started && b.gameObject.activeSelf))
             {
                 b.started = true;
                 b.Call("Start");
             }
-            foreach (var b in behaviours.Where(b => b.started && b.gameObject.activeSelf && !b.destroyed))
+            foreach (var b in behaviours.Where(b => b.started && b.gameObject.activeSelf))
                 b.Call("Update");
             time += deltaTime;
             var waiting = routines;
