@@ -25,11 +25,7 @@ public static class Player
         Show();
         for (string line; (line = Console.ReadLine()) != null;)
         {
-            var button = buttons.FirstOrDefault(b => b.name == line.Trim() && b.gameObject.activeSelf);
-            if (button.tap == null)
-                Console.WriteLine("no button " + line);
-            else
-                button.tap();
+            buttons.FirstOrDefault(b => b.name == line.Trim() && b.gameObject.activeSelf).tap?.Invoke();
             Show();
         }
     }

@@ -31,6 +31,7 @@ public class MessengerController : Singleton<MessengerController>
     /// </summary>
     public void ShowPopupOK(string mess, System.Action okAction = null)
     {
+        transform.DOComplete();
         btnOk.gameObject.SetActive(true);
         txtContent.text = mess;
         // Each show replaces the callback. A null callback means the button only closes the popup.
@@ -40,6 +41,7 @@ public class MessengerController : Singleton<MessengerController>
 
     public void ShowPopupYesNo(string mess, System.Action yesAction = null, System.Action noAction = null)
     {
+        transform.DOComplete();
         btnYes.gameObject.SetActive(true);
         btnNo.gameObject.SetActive(true);
         txtContent.text = mess;
@@ -68,32 +70,32 @@ public class MessengerController : Singleton<MessengerController>
     }
 
     /// <summary>
-    /// The callback runs before the hide tween starts.
+    /// The hide tween starts before the callback runs.
     /// </summary>
     public void YesClick()
     {
+        Hidden();
         if (YesAction != null)
         {
             YesAction();
         }
-        Hidden();
     }
 
     public void NoClick()
     {
+        Hidden();
         if (NoAction != null)
         {
             NoAction();
         }
-        Hidden();
     }
 
     public void OkClick()
     {
+        Hidden();
         if (OkAction != null)
         {
             OkAction();
         }
-        Hidden();
     }
 }

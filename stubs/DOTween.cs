@@ -26,6 +26,10 @@ namespace DG.Tweening
             return tweener;
         }
 
+        // Runs the target's routines, all tweens here, to their end.
+        public static void DOComplete(this Transform target) =>
+            Engine.routines.FindAll(r => r.owner == target.gameObject).ForEach(r => { while (r.routine.MoveNext()) ; });
+
         static IEnumerator Move(Transform target, float endValue, float duration, Tweener tweener)
         {
             float start = target.localPosition.y;

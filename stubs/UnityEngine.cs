@@ -18,7 +18,7 @@ namespace UnityEngine
         internal static string next;
         static float time;
         internal static List<Component> components = new();
-        static List<(GameObject owner, IEnumerator routine, float wake)> routines = new();
+        internal static List<(GameObject owner, IEnumerator routine, float wake)> routines = new();
 
         public static void Reset()
         {

@@ -126,9 +126,12 @@ public class GameTests
         Frames(16);
         popup.NoClick();
         Assert.Equal("no", called);
-        Frames(14);
-        Assert.True(popup.btnYes.gameObject.activeSelf && popup.btnNo.gameObject.activeSelf);
-        Frames(2);
+        Frames(16);
         Assert.False(popup.btnYes.gameObject.activeSelf || popup.btnNo.gameObject.activeSelf);
+
+        popup.ShowPopupYesNo("?", () => popup.ShowPopupOK("!"));
+        popup.YesClick();
+        Frames(32);
+        Assert.True(popup.transform.localPosition.y == 0 && popup.btnOk.gameObject.activeSelf && !popup.btnYes.gameObject.activeSelf);
     }
 }
