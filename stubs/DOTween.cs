@@ -1,5 +1,5 @@
-// Stand-in for DOTween, which can't be had here: only the local Y move that the popup uses,
-// run over the stand-in engine's frames.
+// Stand-in for DOTween, which can't be had here: only the local Y move and its completion that
+// the popup uses, run over the stand-in engine's frames.
 using System;
 using System.Collections;
 using UnityEngine;

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine, which can't be had here: only what the game's scripts and the
-// player call. Engine.Frame() runs one frame; what a player would hear or see beyond the screen
-// is printed as one line.
+// player call. Engine.Frame() runs one frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -126,7 +126,9 @@ public class GameTests
         Frames(16);
         popup.NoClick();
         Assert.Equal("no", called);
-        Frames(16);
+        Frames(14);
+        Assert.True(popup.btnYes.gameObject.activeSelf && popup.btnNo.gameObject.activeSelf);
+        Frames(2);
         Assert.False(popup.btnYes.gameObject.activeSelf || popup.btnNo.gameObject.activeSelf);
 
         popup.ShowPopupYesNo("?", () => popup.ShowPopupOK("!"));
