@@ -10,8 +10,8 @@ public class MessengerController : Singleton<MessengerController>
     /// <summary>
     /// These are the local Y targets: 1500 when hidden, 0 when shown.
     /// </summary>
-    private const float hiddenTodo = 1500;
-    private const float showTodo = 0;
+    private const float hiddenY = 1500;
+    private const float showY = 0;
 
     private System.Action YesAction, NoAction, OkAction;
     // Use this for initialization
@@ -61,12 +61,12 @@ public class MessengerController : Singleton<MessengerController>
     {
         // Buttons are disabled only after the 0.5 s slide ends, so they stay visible while the
         // popup moves.
-        transform.DOLocalMoveY(hiddenTodo, 0.5f).SetEase(Ease.OutSine).OnComplete(HiddenAllButton);
+        transform.DOLocalMoveY(hiddenY, 0.5f).SetEase(Ease.OutSine).OnComplete(HiddenAllButton);
     }
 
     void Show()
     {
-        transform.DOLocalMoveY(showTodo, 0.5f).SetEase(Ease.OutSine);
+        transform.DOLocalMoveY(showY, 0.5f).SetEase(Ease.OutSine);
     }
 
     /// <summary>
