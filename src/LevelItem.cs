@@ -38,7 +38,7 @@ public class LevelItem : MonoBehaviour
 	{
 		this.level = level;
 		// Levels above currentLv are locked. Equal and lower levels are playable.
-		isLock = level > currentLv ? true : false;
+		isLock = level > currentLv;
 		if (isLock)
 		{
 			txtLevel.enabled = false;
