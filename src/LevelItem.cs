@@ -51,14 +51,14 @@ public class LevelItem : MonoBehaviour
 		}
 		
 		if (level == currentLv)
-			StartCoroutine(Raibow());
+			StartCoroutine(Rainbow());
 	}
 	
 	/// <summary>
 	/// Runs until the object is destroyed. It sets a random RGB, keeping alpha, every 0.041666668
 	/// s, which is 24 times a second.
 	/// </summary>
-	IEnumerator Raibow()
+	IEnumerator Rainbow()
 	{
 		while (true)
 		{
