@@ -4,7 +4,7 @@ public class MusicManager : MonoBehaviour
 {
     public AudioClip bgMusic;
     public AudioSource source;
-    private bool check;
+    private bool isPlaying;
     // Use this for initialization
     void Start()
     {
@@ -24,9 +24,8 @@ public class MusicManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Polls the pref every frame so that toggles from UiController apply. check tracks whether
-        // the source is playing.
-        if (check)
+        // Polls the pref every frame so that toggles from UiController apply.
+        if (isPlaying)
         {
             if (PlayerPrefs.GetInt("Music", 1) == 0)
             {
@@ -43,13 +42,13 @@ public class MusicManager : MonoBehaviour
 
     void Play()
     {
-        check = true;
+        isPlaying = true;
         source.Play();
     }
 
     void Stop()
     {
-        check = false;
+        isPlaying = false;
         source.Stop();
     }
 }
