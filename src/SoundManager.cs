@@ -5,7 +5,7 @@ public class SoundManager : Singleton<SoundManager>
 {
     public AudioClip[] clipList;
     public AudioSource source;
-    private bool check;
+    private bool isOn;
     // Use this for initialization
     void Start()
     {
@@ -16,23 +16,23 @@ public class SoundManager : Singleton<SoundManager>
 
     #region check sound
     /// <summary>
-    /// Mirrors the "Sound" pref into check each frame. check starts false, so sounds requested
+    /// Mirrors the "Sound" pref into isOn each frame. isOn starts false, so sounds requested
     /// before the first Update are skipped.
     /// </summary>
     void Update()
     {
-        if (check)
+        if (isOn)
         {
             if (PlayerPrefs.GetInt("Sound", 1) == 0)
             {
-                check = false;
+                isOn = false;
             }
         }
         else
         {
             if (PlayerPrefs.GetInt("Sound", 1) == 1)
             {
-                check = true;
+                isOn = true;
             }
         }
 
@@ -42,7 +42,7 @@ public class SoundManager : Singleton<SoundManager>
     void PlaySound(int index)
     {
 
-        if (check)
+        if (isOn)
         {
             // clipList needs at least five clips, for indices 0 to 4. HighScore and AddPoint share
             // clip 3.
